@@ -110,6 +110,7 @@ namespace STD_APP
 
         public System.Windows.Forms.ToolTip toolTip_STD_APP_1;
         public System.Windows.Forms.ToolTip toolTip_STD_APP_2;
+        private System.Windows.Forms.HelpProvider m_HelpProvider;
         protected System.Windows.Forms.NumericUpDown TW_SIZE;
         protected System.Windows.Forms.Button B_SIZE;
 
@@ -212,7 +213,8 @@ namespace STD_APP
             m_ComputerName = System.Windows.Forms.SystemInformation.ComputerName;
             m_MonitorCount = System.Windows.Forms.SystemInformation.MonitorCount;
             m_Network = System.Windows.Forms.SystemInformation.Network;
-            m_PowerStatus = System.Windows.Forms.SystemInformation.PowerStatus;
+            // Mono has no power status on this platform and throws; m_PowerStatus stays null then.
+            try { m_PowerStatus = System.Windows.Forms.SystemInformation.PowerStatus; } catch (NotImplementedException) { }
             m_PrimaryMonitorMaximizedWindowSize = System.Windows.Forms.SystemInformation.PrimaryMonitorMaximizedWindowSize;
             m_PrimaryMonitorSize = System.Windows.Forms.SystemInformation.PrimaryMonitorSize;
             m_ScreenOrientation = System.Windows.Forms.SystemInformation.ScreenOrientation;
@@ -278,6 +280,8 @@ namespace STD_APP
             {
                 // Get List of Files
                 string[] theLogFiles = Directory.GetFiles(theDirectory);
+                // By name, as Windows lists them, so the stamp in the log names puts the oldest first.
+                Array.Sort(theLogFiles, StringComparer.OrdinalIgnoreCase);
                 int theLogFileCount = theLogFiles.Count();
                 // A negative count turns off count-based cleaning. A count of 0 removes every file
                 // in the directory.
@@ -465,6 +469,22 @@ namespace STD_APP
 
             Display_Notices();
             ActivateContextHelp(this, "");
+        }
+
+        /// <summary>
+        /// F1 on the control, or on any control in it, shows the tool tip that the designer gave it
+        /// on toolTip_STD_APP_1; a help file, when one is named, is opened instead.
+        /// </summary>
+        public void ActivateContextHelp(Control theControl, string theHelpFile)
+        {
+            if (m_HelpProvider == null)
+                m_HelpProvider = new HelpProvider();
+            if (theHelpFile != String.Empty)
+                m_HelpProvider.HelpNamespace = theHelpFile;
+            m_HelpProvider.SetHelpString(theControl, toolTip_STD_APP_1.GetToolTip(theControl));
+            m_HelpProvider.SetShowHelp(theControl, true);
+            foreach (Control theChild in theControl.Controls)
+                ActivateContextHelp(theChild, theHelpFile);
         }
 
         private void STD_APP_FormClosing(object sender, FormClosingEventArgs e)
