@@ -49,8 +49,10 @@ namespace JRNL_LIB
             set
             {
                 String filename = value;
-                // Keeps the current directory and swaps only the file name part.
-                m_JournalFullpath = Path.GetDirectoryName(m_JournalFullpath) + @"\" + filename;
+                // Keeps the current directory and swaps only the file name part; a path without a
+                // directory becomes the bare file name.
+                String dir = (m_JournalFullpath.Length > 0) ? Path.GetDirectoryName(m_JournalFullpath) : "";
+                m_JournalFullpath = (dir.Length > 0) ? dir + @"\" + filename : filename;
             }
         }
 
@@ -152,8 +154,9 @@ namespace JRNL_LIB
         public void Write(String theJournalEntry, Int32 theLoggingLevel = c_Default_LogingLevel)
         {
             // Creates the folder first because AppendAllText creates the file but not missing
-            // directories; this runs even when the entry is later dropped.
-            if (!System.IO.Directory.Exists(Directory))
+            // directories; this runs even when the entry is later dropped. A bare file name has
+            // no folder to create.
+            if (Directory.Length > 0 && !System.IO.Directory.Exists(Directory))
             {
                 System.IO.Directory.CreateDirectory(Directory);
             }
@@ -173,7 +176,7 @@ namespace JRNL_LIB
 
         public void WriteTS(String theJournalEntry, Int32 theLoggingLevel = c_Default_LogingLevel)
         {
-            if (!System.IO.Directory.Exists(Directory))
+            if (Directory.Length > 0 && !System.IO.Directory.Exists(Directory))
             {
                 System.IO.Directory.CreateDirectory(Directory);
             }

@@ -370,11 +370,8 @@ namespace CONV_LIB
             {
                 d = theDefault;
             }
-            else
-            {
-                // Scales by 10 and truncates toward zero. For example, "2.57" gives 25.
-                r = (long)(10.0 * d);
-            }
+            // Scales by 10 and truncates toward zero, the default too. For example, "2.57" gives 25.
+            r = (long)(10.0 * d);
             return r;
         }
 

@@ -170,7 +170,7 @@ namespace HFAUTO_REMOTE
             // if a pattern has a space is must have at least one number after
             // aaa.aaa.aaa.aaa:port
             // are the repeating elements in the list
-            L_Pattern = @"^((\d+.\d+.\d+.\d+:\d+\s+)*(\d+.\d+.\d+.\d+:\d+\s*))?$";
+            L_Pattern = @"^((\d+\.\d+\.\d+\.\d+:\d+\s+)*(\d+\.\d+\.\d+\.\d+:\d+\s*))?$";
             if (!Regex.IsMatch(m_XMTR_Address_List, L_Pattern))
             {
                 MessageBox.Show(string.Format("XMTR Address List is Invalid:{0}", m_XMTR_Address_List));
@@ -466,12 +466,12 @@ namespace HFAUTO_REMOTE
 
         /// <summary>
         /// Called only from the UI timer, so control access stays on the UI thread. The flag is
-        /// cleared at the end, and a packet that lands during drawing can be overwritten by this
-        /// reset and wait for the next change.
+        /// cleared before drawing, so a packet that lands during drawing is drawn on the next tick.
         /// </summary>
         void Display_Form()
         {
             if (!m_Display_Changed) return;
+            m_Display_Changed = false;
 
             // Update ATU STATUS
             StringBuilder L_StringBuilder = new StringBuilder();
@@ -537,9 +537,6 @@ namespace HFAUTO_REMOTE
 
             // Update Textbox
             L_ATU_STATUS.Text = L_StringBuilder.ToString();
-
-
-            m_Display_Changed = false;
         }
         #region Events
 

@@ -280,8 +280,8 @@ namespace STD_APP
             {
                 // Get List of Files
                 string[] theLogFiles = Directory.GetFiles(theDirectory);
-                // By name, as Windows lists them, so the stamp in the log names puts the oldest first.
-                Array.Sort(theLogFiles, StringComparer.OrdinalIgnoreCase);
+                // Oldest last write first, so the newest files are the ones kept.
+                Array.Sort(theLogFiles, (a, b) => File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)));
                 int theLogFileCount = theLogFiles.Count();
                 // A negative count turns off count-based cleaning. A count of 0 removes every file
                 // in the directory.
@@ -791,6 +791,8 @@ namespace STD_APP
             bool result = true;
 
             string theSizeNumber = TW_SIZE.Value.ToString();
+            // A minimized form saves the size it returns to, not its minimized one.
+            Size theSize = (this.WindowState == FormWindowState.Minimized) ? this.RestoreBounds.Size : this.Size;
             string theIndex_Scrollbar = "ScrollBars." + theSizeNumber;
             string theIndex_Width = "Form.Width." + theSizeNumber;
             string theIndex_Height = "Form.Height." + theSizeNumber;
@@ -801,10 +803,10 @@ namespace STD_APP
                 "ScrollBars:  Size #" + theSizeNumber, 41);
 
             Globals.ConfigFile.SetParameter("Display", theIndex_Width,
-                this.Width.ToString(), "Form Width:  Size #" + theSizeNumber, 41);
+                theSize.Width.ToString(), "Form Width:  Size #" + theSizeNumber, 41);
 
             Globals.ConfigFile.SetParameter("Display", theIndex_Height,
-                this.Height.ToString(), "Form Height: Size #" + theSizeNumber, 41);
+                theSize.Height.ToString(), "Form Height: Size #" + theSizeNumber, 41);
 
 
             return result;

@@ -32,6 +32,21 @@ namespace HFAUTO_TESTS
             journal.WriteTS("stamped below", 4);
 
             Assert.Equal(new[] { "at", "plain" }, File.ReadAllLines(path));
+
+            // A bare file name is written in the current folder.
+            String current = Environment.CurrentDirectory;
+            try
+            {
+                Environment.CurrentDirectory = Path.GetDirectoryName(path);
+                Journal bare = new Journal("bare.log");
+                bare.Write("plain");
+                bare.WriteTS("stamped");
+                Assert.Equal(2, File.ReadAllLines(path.Replace("file.txt", "bare.log")).Length);
+            }
+            finally
+            {
+                Environment.CurrentDirectory = current;
+            }
         }
 
         [Fact]
@@ -95,6 +110,8 @@ namespace HFAUTO_TESTS
             Assert.Equal(7, Conv.StringToInt32("12a", 7));
             Assert.Equal(99999999999L, Conv.StringToInt64("99999999999"));
             Assert.Equal(1.5, Conv.StringToDouble("x", 1.5));
+            Assert.Equal(25L, Conv.Convert_10HZ_to_1HZ("2.57", 1.5));
+            Assert.Equal(15L, Conv.Convert_10HZ_to_1HZ("x", 1.5));
             Assert.Equal("255", Conv.HexToDecimal("FF"));
             Assert.Equal("Error", Conv.HexToDecimal("xyz"));
             Assert.Equal("0x000000FF", Conv.DecimalToHex("255"));

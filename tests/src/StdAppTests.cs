@@ -115,16 +115,17 @@ namespace HFAUTO_TESTS
         }
 
         [Fact]
-        public void LogRetention_DeletesTheOldFiles_ThenTheOldestNamesPastTheCount()
+        public void LogRetention_DeletesTheOldFiles_ThenTheOldestPastTheCount()
         {
             Setup.Folder("[Logging]", "Log.Retention.Enforced=YES", "Log.Retention.Days=5", "Log.Retention.Count=2");
             String logs = Globals.Journal.Directory;
             Directory.CreateDirectory(logs);
             String[] names = { "STD_APP 2026_01_01_00_00_00 .log", "STD_APP 2026_12_01_00_00_00 .log", "STD_APP 2026_12_02_00_00_00 .log",
                                "STD_APP 2026_12_03_00_00_00 .log", "STD_APP 2026_12_04_00_00_00 .log" };
-            foreach (String name in names)
+            for (Int32 index = 0; index < names.Length; index++)
             {
-                File.WriteAllText(Path.Combine(logs, name), "");
+                File.WriteAllText(Path.Combine(logs, names[index]), "");
+                File.SetLastWriteTime(Path.Combine(logs, names[index]), DateTime.Now.AddHours(index - names.Length));
             }
             File.SetLastWriteTime(Path.Combine(logs, names[0]), DateTime.Now.AddDays(-6));
 
