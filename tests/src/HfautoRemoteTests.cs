@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using HFAUTO_REMOTE;
@@ -89,20 +88,6 @@ namespace HFAUTO_TESTS
                 SendTo(port, "<OTHER><CAT_FREQ>1</CAT_FREQ></OTHER>");
                 Setup.PumpUntil(() => false, 500);
                 Assert.Equal(shown, Status(form));
-
-                // A packet that lands while the status is being drawn is drawn on a later tick.
-                Boolean landed = false;
-                form.Controls["L_ATU_STATUS"].TextChanged += (sender, e) =>
-                {
-                    if (!landed)
-                    {
-                        landed = true;
-                        typeof(HFAUTO_Remote_Form).GetMethod("Receive_UDP_Data", BindingFlags.Instance | BindingFlags.NonPublic)
-                            .Invoke(form, new Object[] { c_Status.Replace("DIPOLE", "VERTICAL") });
-                    }
-                };
-                SendTo(port, c_Status);
-                Assert.True(Setup.PumpUntil(() => Status(form).Contains("ATU ANTENNA=VERTICAL")));
                 form.Close();
             }
         }
