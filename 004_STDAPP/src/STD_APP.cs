@@ -281,7 +281,7 @@ namespace STD_APP
                 // Get List of Files
                 string[] theLogFiles = Directory.GetFiles(theDirectory);
                 // Oldest last write first, so the newest files are the ones kept.
-                Array.Sort(theLogFiles, (a, b) => File.GetLastWriteTime(a).CompareTo(File.GetLastWriteTime(b)));
+                theLogFiles = theLogFiles.OrderBy(File.GetLastWriteTime).ToArray();
                 int theLogFileCount = theLogFiles.Count();
                 // A negative count turns off count-based cleaning. A count of 0 removes every file
                 // in the directory.
