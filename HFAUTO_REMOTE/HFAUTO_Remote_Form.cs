@@ -362,15 +362,15 @@ namespace HFAUTO_REMOTE
             XmlDocument L_XmlDocument = new XmlDocument();
             L_XmlDocument.LoadXml(theUDP_Packet);
 
-            long L_Frequency = 0;
+            long L_Number = 0;
             int  L_Power = 0;
-            double L_Spectrum = 0;
+            double L_SWR = 0;
             string L_Name = "";
 
-            L_Frequency = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "CAT_FREQ"));
-            if ( L_Frequency != m_CAT_Frequency )
+            L_Number = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "CAT_FREQ"));
+            if ( L_Number != m_CAT_Frequency )
             {
-                m_CAT_Frequency = L_Frequency;
+                m_CAT_Frequency = L_Number;
                 m_Display_Changed = true;
             }
 
@@ -381,12 +381,10 @@ namespace HFAUTO_REMOTE
                 m_Display_Changed = true;
             }
 
-            // L_Frequency is reused as a plain long holder for the antenna number, capacitor and
-            // inductor values as well.
-            L_Frequency = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_ANT_NR"));
-            if (L_Frequency != m_ATU_Antenna_NR)
+            L_Number = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_ANT_NR"));
+            if (L_Number != m_ATU_Antenna_NR)
             {
-                m_ATU_Antenna_NR = L_Frequency;
+                m_ATU_Antenna_NR = L_Number;
                 m_Display_Changed = true;
             }
             L_Name = XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_OPER_MODE");
@@ -395,22 +393,22 @@ namespace HFAUTO_REMOTE
                 m_ATU_Operating_Mode = L_Name;
                 m_Display_Changed = true;
             }
-            L_Frequency = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_CAP"));
-            if (L_Frequency != m_ATU_Capacitor_Value)
+            L_Number = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_CAP"));
+            if (L_Number != m_ATU_Capacitor_Value)
             {
-                m_ATU_Capacitor_Value = L_Frequency;
+                m_ATU_Capacitor_Value = L_Number;
                 m_Display_Changed = true;
             }
-            L_Frequency = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_IND"));
-            if (L_Frequency != m_ATU_Inductor_Value)
+            L_Number = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_IND"));
+            if (L_Number != m_ATU_Inductor_Value)
             {
-                m_ATU_Inductor_Value = L_Frequency;
+                m_ATU_Inductor_Value = L_Number;
                 m_Display_Changed = true;
             }
-            L_Frequency = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_FREQ"));
-            if (L_Frequency != m_ATU_Frequency)
+            L_Number = Conv.StringToInt64(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_FREQ"));
+            if (L_Number != m_ATU_Frequency)
             {
-                m_ATU_Frequency = L_Frequency;
+                m_ATU_Frequency = L_Number;
                 m_Display_Changed = true;
             }
 
@@ -432,16 +430,16 @@ namespace HFAUTO_REMOTE
                 m_ATU_Power = L_Power;
                 m_Display_Changed = true;
             }
-            L_Spectrum = Conv.StringToDouble(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_SWR"));
-            if (L_Spectrum != m_ATU_SWR)
+            L_SWR = Conv.StringToDouble(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_SWR"));
+            if (L_SWR != m_ATU_SWR)
             {
-                m_ATU_SWR = L_Spectrum;
+                m_ATU_SWR = L_SWR;
                 m_Display_Changed = true;
             }
-            L_Spectrum = Conv.StringToDouble(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_SWR_AVG"));
-            if (L_Spectrum != m_ATU_SWR_AVG)
+            L_SWR = Conv.StringToDouble(XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_SWR_AVG"));
+            if (L_SWR != m_ATU_SWR_AVG)
             {
-                m_ATU_SWR_AVG = L_Spectrum;
+                m_ATU_SWR_AVG = L_SWR;
                 m_Display_Changed = true;
             }
             L_Name = XML.XML_GetDescendantValue(ref L_XmlDocument, "ATU_ANT_NAME");
@@ -495,13 +493,13 @@ namespace HFAUTO_REMOTE
             L_StringBuilder.AppendLine(string.Format("SWR AVG={0}", m_ATU_SWR_AVG));
 
             // default colors
-            var L_Null = SystemColors.ButtonFace;
-            B_ANT1.BackColor = L_Null;
-            B_ANT2.BackColor = L_Null;
-            B_ANT3.BackColor = L_Null;
-            B_BYPASS.BackColor = L_Null;
-            B_MANUAL.BackColor = L_Null;
-            B_AUTO.BackColor = L_Null;
+            var L_Default = SystemColors.ButtonFace;
+            B_ANT1.BackColor = L_Default;
+            B_ANT2.BackColor = L_Default;
+            B_ANT3.BackColor = L_Default;
+            B_BYPASS.BackColor = L_Default;
+            B_MANUAL.BackColor = L_Default;
+            B_AUTO.BackColor = L_Default;
 
             var L_Color = System.Drawing.Color.LightGreen;
             switch (m_ATU_Antenna_NR)
