@@ -473,9 +473,8 @@ namespace HFAUTO_REMOTE
 
             // Update ATU STATUS
             StringBuilder L_StringBuilder = new StringBuilder();
-            L_StringBuilder.Clear();
 
-            L_StringBuilder.AppendLine(string.Format("HFAUTO STATUS"));
+            L_StringBuilder.AppendLine("HFAUTO STATUS");
             L_StringBuilder.AppendLine(string.Format("CAT FREQ={0}", m_CAT_Frequency));
             L_StringBuilder.AppendLine(string.Format("CAT SOURCE={0}", m_CAT_Source));
             L_StringBuilder.AppendLine(string.Format("ATU FREQ={0}", m_ATU_Frequency));
