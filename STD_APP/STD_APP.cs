@@ -816,7 +816,7 @@ namespace STD_APP
         #region ============================> Tools <============================
 
         // Restrain Point (Form Location) To The Usable Portion Of The Desktop
-        public static Point ForceFormOnScreen(Point thePoint, int theDefault_X_Location = 10, int theDefault_Y_Location = 10)
+        public static Point ForceFormOnScreen(Point thePoint, int theDefault_X_Location = C_Default_PositionX, int theDefault_Y_Location = C_Default_PositionY)
         {
             /* OBJECTIVE...
 
