@@ -32,10 +32,9 @@ namespace JRNL_LIB
 
             set
             {
-                String dir = value;
                 // Rebuilds the path keeping the current file name; a value ending in a backslash
                 // gives a doubled separator.
-                m_JournalFullpath = dir + @"\" + Path.GetFileName(m_JournalFullpath);
+                m_JournalFullpath = value + @"\" + Path.GetFileName(m_JournalFullpath);
             }
         }
 
@@ -48,11 +47,10 @@ namespace JRNL_LIB
 
             set
             {
-                String filename = value;
                 // Keeps the current directory and swaps only the file name part; a path without a
                 // directory becomes the bare file name.
                 String dir = (m_JournalFullpath.Length > 0) ? Path.GetDirectoryName(m_JournalFullpath) : "";
-                m_JournalFullpath = (dir.Length > 0) ? dir + @"\" + filename : filename;
+                m_JournalFullpath = (dir.Length > 0) ? dir + @"\" + value : value;
             }
         }
 
@@ -203,7 +201,7 @@ namespace JRNL_LIB
                 String dtg = DateTime.Now.ToString();
                 // Both banner lines pass the sentinel, so once this method's own level check
                 // passes they are written regardless of threshold.
-                WriteTS(String.Format("{0}", theHeaderMessage), c_Default_LogingLevel);
+                WriteTS(theHeaderMessage, c_Default_LogingLevel);
                 WriteTS(String.Format("Begin Processing: {0}", dtg), c_Default_LogingLevel);
             }
         }
@@ -217,7 +215,7 @@ namespace JRNL_LIB
                 // Reverse order of WriteHeader, so the message lines bracket the Begin/End lines
                 // in the file.
                 WriteTS(String.Format("End Processing: {0}", dtg), c_Default_LogingLevel);
-                WriteTS(String.Format("{0}", theHeaderMessage), c_Default_LogingLevel);
+                WriteTS(theHeaderMessage, c_Default_LogingLevel);
             }
         }
         #endregion // METHODS
