@@ -206,7 +206,7 @@ namespace JRNL_LIB
             }
         }
 
-        public void WriteTrailer(String theHeaderMessage, Int32 theLoggingLevel = c_Default_LogingLevel)
+        public void WriteTrailer(String theTrailerMessage, Int32 theLoggingLevel = c_Default_LogingLevel)
         {
             Int32 llevel = (c_Default_LogingLevel == theLoggingLevel) ? m_LogLevelThreshold : theLoggingLevel;
             if (llevel >= m_LogLevelThreshold)
@@ -215,7 +215,7 @@ namespace JRNL_LIB
                 // Reverse order of WriteHeader, so the message lines bracket the Begin/End lines
                 // in the file.
                 WriteTS(String.Format("End Processing: {0}", dtg), c_Default_LogingLevel);
-                WriteTS(theHeaderMessage, c_Default_LogingLevel);
+                WriteTS(theTrailerMessage, c_Default_LogingLevel);
             }
         }
         #endregion // METHODS
