@@ -23,8 +23,6 @@ namespace CONV_LIB
             int crpos, lfpos;
             int p = 0;
             int n = theString.Length;
-            o = "";
-            p = 0;
             while (true)
             {
                 // Both positions are searched again from p on every pass. Whichever of CR or LF
@@ -167,7 +165,7 @@ namespace CONV_LIB
         public static string StringToHex(string theString)
         {
             string o = "";
-            char[] c = new char[10];
+            char[] c;
             byte b;
             //
             // Since we don't have to support Arabic language, we assume each byte value can be encoded in ASCII.
