@@ -10,7 +10,7 @@ using Xunit;
 namespace HFAUTO_TESTS
 {
     /// <summary>
-    /// The jobs of the HFAUTO_REMOTE program, through the real form and its network on loopback.
+    /// What the HFAUTO_REMOTE program does, through the real form and its network on loopback.
     /// </summary>
     public class HfautoRemoteTests
     {
@@ -185,7 +185,7 @@ namespace HFAUTO_TESTS
         }
 
         [Fact]
-        public void StdAppJobs_SizeSavesTheSlot_AndF1ShowsTheButtonsToolTip()
+        public void InheritedStdApp_SizeSavesTheSlot_AndF1ShowsTheButtonsToolTip()
         {
             Setup.Folder("[Network]", "UDP_Receive=" + FreePort(), "[Display]", "CurrentSize=2");
             using (HFAUTO_Remote_Form form = new HFAUTO_Remote_Form())

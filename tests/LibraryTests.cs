@@ -10,7 +10,7 @@ using Xunit;
 namespace HFAUTO_TESTS
 {
     /// <summary>
-    /// The rules of the libraries that the jobs rest on.
+    /// The rules of the libraries that the programs rest on.
     /// </summary>
     public class LibraryTests
     {

@@ -10,7 +10,7 @@ using Xunit;
 namespace HFAUTO_TESTS
 {
     /// <summary>
-    /// The jobs of the STD_APP program, each through a real StdApp and its settings file.
+    /// What the STD_APP program does, each through a real StdApp and its settings file.
     /// </summary>
     public class StdAppTests
     {
